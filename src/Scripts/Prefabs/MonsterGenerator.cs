@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using UnityStandardAssets.Characters.ThirdPerson;
 
-public class MonsterGenerator : MonoBehaviour {
+public partial class MonsterGenerator : MonoBehaviour {
 
 	private System.Random pseudoRandom;
 
@@ -75,7 +75,7 @@ public class MonsterGenerator : MonoBehaviour {
 		pos.y = monsterGenHeight;
 		pos.z = pos.z + y;
 
-		GameObject monsterInstance = (GameObject)Instantiate(monster,pos,Quaternion.identity);
+		GameObject monsterInstance = generateMonster(pos, index);
 
 		monsterInstance.GetComponent<AIMonster> ().target = GameObject.Find ("PlayerObject").transform;
 
