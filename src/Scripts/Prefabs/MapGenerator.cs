@@ -230,7 +230,7 @@ public class MapGenerator : MonoBehaviour {
 			} else {
 				inj = pseudoRandom.Next (1, this.mapheight-1);
 			}
-			if (!this.map [ini, inj].getObject ().name.StartsWith ("SpawnPiece")) {
+			if (this.map [ini, inj].isReadyToChange ()) {
 				setMapPiece (ini, inj, portalPiece, false, true);
 			} else {
 				i--;
