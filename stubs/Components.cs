@@ -27,6 +27,7 @@ namespace UnityEngine {
 		public float range = 10;
 	}
 
+	// the main camera is the one named "Main Camera"
 	public class Camera : Behaviour {
 		public static Camera main {
 			get { return GameObject.Find("Main Camera")?.GetComponent<Camera>(); }
