@@ -112,7 +112,7 @@ public class MapGenerator : MonoBehaviour {
 	void SetPieceSize()
 	{
 		if (pieceArray.Length > 0) {
-			GameObject testPiece = (GameObject)Instantiate(pieceArray[0],new Vector3(0,-100,0),Quaternion.identity);
+			GameObject testPiece = Instantiate(pieceArray[0],new Vector3(0,-100,0),Quaternion.identity);
 			
 			BoxCollider box = testPiece.GetComponent<BoxCollider> ();
 			box.enabled=true;
@@ -127,7 +127,7 @@ public class MapGenerator : MonoBehaviour {
 	void setMapPiece(int i, int j, GameObject piece, bool changeable = true, bool portal = false ) {
 		Vector3 pos = new Vector3 (pieceSize.x*i,0.5f,pieceSize.z*j);
 		
-		GameObject my_piece = (GameObject)Instantiate(piece,pos,Quaternion.identity);
+		GameObject my_piece = Instantiate(piece,pos,Quaternion.identity);
 		
 		BoxCollider box = my_piece.GetComponent<BoxCollider> ();
 		

@@ -110,7 +110,7 @@ public class PlayerController : MonoBehaviour
 
 		Vector3 dir = this.transform.forward;
 
-		GameObject shot = (GameObject)Instantiate(this.shotPrefab, this.transform.position+2*Vector3.up,this.transform.rotation);
+		GameObject shot = Instantiate(this.shotPrefab, this.transform.position+2*Vector3.up,this.transform.rotation);
 
 		shot.GetComponent<Rigidbody>().velocity = this.transform.forward.normalized*shotSpeedMultiplier*(1+this.m_shotIntensity);
 
