@@ -58,7 +58,7 @@ public class EssenceControl : MonoBehaviour
 
 	private void checkDead() {
 		if (this.essence <= 0) {
-			this.player.GetComponent<PlayerController>().die();;
+			this.player.GetComponent<PlayerController>().die();
 		}
 	}
 

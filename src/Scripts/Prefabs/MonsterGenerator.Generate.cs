@@ -9,8 +9,7 @@ public partial class MonsterGenerator : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		System.String s = Time.time.ToString();
-		pseudoRandom = new System.Random(s.GetHashCode());
+		pseudoRandom = new System.Random(Time.time.ToString().GetHashCode());
 
 		monsterParent = new GameObject("Monsters");
 		monsterParent.transform.SetParent(transform);

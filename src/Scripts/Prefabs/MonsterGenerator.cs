@@ -60,7 +60,6 @@ public partial class MonsterGenerator : MonoBehaviour {
 	private void spawnMonster() {
 		int n = this.monsterArray.Length;
 		int index = this.pseudoRandom.Next(0,n);
-		GameObject monster = this.monsterArray [index];
 		float x, y,angle, distance;
 		Vector3 pos;
 

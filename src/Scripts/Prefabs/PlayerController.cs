@@ -108,8 +108,6 @@ public class PlayerController : MonoBehaviour
 
 	public void spawnShot() {
 
-		Vector3 dir = this.transform.forward;
-
 		GameObject shot = Instantiate(this.shotPrefab, this.transform.position+2*Vector3.up,this.transform.rotation);
 
 		shot.GetComponent<Rigidbody>().velocity = this.transform.forward.normalized*shotSpeedMultiplier*(1+this.m_shotIntensity);
