@@ -42,8 +42,8 @@ namespace UnityStandardAssets.Characters.ThirdPerson{
 
 		// Use this for initialization
 		private void Start () {
-			GameObject gameObject = GameObject.Find ("PlayerObject");
-			playerEssence = gameObject.GetComponent<EssenceControl>();
+			GameObject player = GameObject.Find ("PlayerObject");
+			playerEssence = player.GetComponent<EssenceControl>();
 			agent = GetComponentInChildren<NavMeshAgent>();
 			character = GetComponent<ThirdPersonCharacter>();
 
@@ -54,7 +54,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson{
 			agent.updateRotation = false;
 			agent.updatePosition = true;
 
-			this.target = gameObject.transform;
+			this.target = player.transform;
 
 			this.m_animatorController = GetComponent<Animator>();
 		}
